@@ -165,10 +165,10 @@ namespace BRITETO.Printer.FunctionSimple
                             }
                         }
                         // Shown only if every checked write returns without throwing. A throw
-                        // skips the rest, and the catch shows nothing.
+                        // skips the rest, and the catch shows its message instead.
                         MessageBox.Show("Command is Send.");                    
                     }
-                    catch (Exception) { }
+                    catch (Exception ex) { MessageBox.Show(ex.Message); }
 					break;
                 default: break;
 			}

@@ -168,11 +168,11 @@ public class DialogTests : IDisposable
 	}
 
 	[Fact]
-	public void AWriteWhoseConnectionHasFailedShowsNoMessage()
+	public void AWriteWhoseConnectionHasFailedShowsTheError()
 	{
 		connect(false);
 		client.Close();
 		find<TextBox>("txtPrinterName").Text = "Shop printer";
-		Assert.Null(click("btnWrite"));
+		Assert.StartsWith("Cannot access a disposed object", click("btnWrite"));
 	}
 }
