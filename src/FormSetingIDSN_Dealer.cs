@@ -86,7 +86,7 @@ namespace BRITETO.Printer.FunctionSimple
 		/// gets written, so "  AB  " counts as 2 characters. A maxLength of 0 or less turns off the
 		/// length test.
 		/// </summary>
-		private bool checkOne(CheckBox chk, TextBox txt, string function, bool checkNull,int maxLength)
+		private bool checkOne(CheckBox chk, TextBox txt, string fieldName, bool checkNull,int maxLength)
 		{
 			string errorMsgNull = "{0}"+ noEmpty;
 			// {0} takes the field name and {1} takes maxLength, e.g. "printerName" and 32.
@@ -95,13 +95,13 @@ namespace BRITETO.Printer.FunctionSimple
 			{
 				if (checkNull && string.IsNullOrEmpty(txt.Text.Trim()))
 				{
-					MessageBox.Show(string.Format(errorMsgNull, function));
+					MessageBox.Show(string.Format(errorMsgNull, fieldName));
 					txt.Focus();
 					return false;
 				}
 				if (maxLength >0 && txt.Text.Trim().Length>maxLength)
 				{
-					MessageBox.Show(string.Format(errorMsgTooLong, function,maxLength));
+					MessageBox.Show(string.Format(errorMsgTooLong, fieldName,maxLength));
 					txt.Focus();
 					return false;
 				}
