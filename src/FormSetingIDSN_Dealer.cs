@@ -200,9 +200,9 @@ namespace BRITETO.Printer.FunctionSimple
 		}
 		private void CheckMAC(object sender, KeyPressEventArgs e)
 		{
-			// Lets through only digits, uppercase A–F and Backspace (8); the second test rejects
+			// Lets through only digits, uppercase A–F and Backspace; the second test rejects
 			// the punctuation between '9' and 'A', and lowercase letters fail the first.
-			if ((e.KeyChar < '0' || e.KeyChar > 'F') && e.KeyChar != 8)
+			if ((e.KeyChar < '0' || e.KeyChar > 'F') && e.KeyChar != (char)Keys.Back)
 			{
 				e.Handled = true;
 			}
